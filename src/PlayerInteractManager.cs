@@ -143,6 +143,24 @@ public class PlayerInteractionManager : MonoBehaviour
         updatePromp();
     }
 
+    private void OnTriggerEnter(Collider other) {                              // ingredients and ledges come in range, or the shop
+        if (other.CompareTag("Ingredient") || other.CompareTag("Climable")) {
+            AddToInteractable(other.gameObject);
+        }
+        else if (other.CompareTag("Shop")) {
+            gameManagerScript.MakeShopAvailable(true);
+        }
+    }
+
+    private void OnTriggerExit(Collider other) {
+        if (other.CompareTag("Ingredient") || other.CompareTag("Climable")) {
+            RemoveFromInteractable(other.gameObject);
+        }
+        else if (other.CompareTag("Shop")) {
+            gameManagerScript.MakeShopAvailable(false);
+        }
+    }
+
     public void updatePromp() {
         if (objectsInRange.Count > 0 && !gameManagerScript.shopAvailable) {
             if (objectsInRange[0].CompareTag("Ingredient")) {

@@ -146,6 +146,7 @@ public class RecepiesScript : MonoBehaviour
                     sfxManager.PlaySoundEffect("addIngredient");
                     recepieDisplay.updateText();                                  //update recepie display(and put the ingr back in bag)
                     CheckIfCandyCanBeMade();                                        //see if candy can be made, disable/enable button
+                    break;                                                          //one click gives back one ingredient
                 }
             }
         }

@@ -207,7 +207,7 @@ public class GameManager : MonoBehaviour
                     else if (tutorialEnabled && !tutorialSequenceManager.CheckIfTutorialIsActivated(1))
                     {
                         tutorialSequenceManager.enabled = true;
-                        tutorialSequenceManager.SetTutorialActive(1);
+                        tutorialSequenceManager.SetTutorialToActive(1);
                     }
                 }
             }

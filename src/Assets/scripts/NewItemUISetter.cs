@@ -79,7 +79,7 @@ public class NewItemUISetter : MonoBehaviour
         itemSpriteImage.sprite = dessertSO.dessertSprite;
         itemNameText.text = dessertSO.candyName;
         itemDescriptionText.text = dessertSO.description;
-        itemTypeText.text = "Type: Ingredient";
+        itemTypeText.text = "Type: Dessert";
         itemFlavorsText.text = "Flavor: " + dessertSO.flavorType;
 
         dessertSO.isDiscovered = true;

@@ -25,7 +25,7 @@ public class UIManager : MonoBehaviour
 
     Color originalTextColor;
 
-    [SerializeField] PlayerActionsCollection playerInteractionsScript;
+    [SerializeField] PlayerInteractionManager playerInteractionsScript;
     [SerializeField] InventoryManager inventoryManagerScript;
     [SerializeField] CandyEffects candyEffectsScript;
 

@@ -1,0 +1,4 @@
+// The kinds of creatures (nothing tells them apart yet)
+public enum CreatureSpecies
+{
+}

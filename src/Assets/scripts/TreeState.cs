@@ -1,0 +1,12 @@
+using UnityEngine;
+
+[CreateAssetMenu(fileName = "TreeState", menuName = "TreeState")]
+public class TreeState : ScriptableObject
+{
+    [SerializeField] private bool healed;
+
+    public void makeHealed(bool h)
+    {
+        healed = h;
+    }
+}
