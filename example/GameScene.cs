@@ -257,6 +257,7 @@ public static class GameScene
         GameObject caterpillar = Obj("Caterpillar", z: -25, tag: "Creature");
         Add<ParticleSystem>(caterpillar);
         PettableThing caterpillarPet = Pettable(caterpillar, interaction, sfx, a);
+        Set(caterpillarPet, new { interactionRange = 5f }); // petted once it has grown
         caterpillarPet.enabled = false;
         Add<FeedableThingLargify>(caterpillar, new { pm = interaction, interactAction = "Feed", sfxManagerScript = sfx, consumedItem = a.desserts[2], next = caterpillarPet });
         GameObject fish = Obj("FlyingFish", x: -25, z: 5, tag: "Creature");

@@ -84,7 +84,12 @@ public abstract class Play : IDisposable
     protected static void GoTo(string name, float dx = 1)
     {
         Player.transform.position = Obj(name).transform.position + new Vector3(dx, 0, 0);
-        Host.Frame();
+        Wait(0.1f);
+    }
+
+    protected static void Near(Vector3 expected, Vector3 actual)
+    {
+        Assert.True((expected - actual).magnitude < 0.01f, expected + " != " + actual);
     }
 
     protected static string Snapshot
