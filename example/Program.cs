@@ -30,8 +30,9 @@ public static class Program
     public static void Run(string[] words)
     {
         string arg = words.Length > 1 ? words[1] : "";
+        string numberText = words[0] == "wait" ? arg : words.Length > 2 ? words[2] : "";
         float number = 0;
-        if (words.Length > 2 && !float.TryParse(words[2], NumberStyles.Float, CultureInfo.InvariantCulture, out number) || words[0] == "wait" && !float.TryParse(arg, NumberStyles.Float, CultureInfo.InvariantCulture, out number))
+        if ((words[0] == "wait" || words[0] == "hold" || words[0] == "slide") && !float.TryParse(numberText, NumberStyles.Float, CultureInfo.InvariantCulture, out number))
         {
             Console.WriteLine("Not a number in: " + string.Join(" ", words));
             return;

@@ -1,4 +1,5 @@
 using System.IO;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityStandardAssets.Characters.ThirdPerson;
@@ -272,21 +273,36 @@ public class GameTests : Play
             Press(KeyCode.E);
             Press(KeyCode.B);
             Press(KeyCode.B);
-            A.desserts[0].addToNumInBag(1);
+            Press(KeyCode.F7);
+            GoTo("Shop", 0);
+            Press(KeyCode.E);
+            A.ingredients[1].addToNumInBag(3);
+            A.desserts[2].addToNumInBag(1);
+            foreach (string button in new[] { "ShopRecipesTab", "AddLemonDrop", "AddLemonDrop", "AddLemonDrop", "AddSugarBerry", "MakeButton", "ShopRequestsTab", "AvailableTab", "TakeButton", "TakenTab", "Taken1", "DeliverButton" })
+            {
+                Click(button);
+            }
+            Press(KeyCode.E);
             Press(KeyCode.Alpha1);
-            A.requestList.insertToTaken(A.requests[0]);
+            GoTo("Bunny");
+            Press(KeyCode.E);
+            A.requestList.insertToTaken(A.requests[1]);
             GameObject oldManager = GameObject.Find("GameManager");
 
             Press(KeyCode.F5);
             string report = File.ReadAllText(Directory.GetFiles(folder)[0]);
-            Assert.Contains("Ingredients Collected: 1", report);
-            Assert.Contains("Times Bag Opened: 1", report);
-            Assert.Contains("Number of Desserts Used: 1", report);
-            Assert.Matches("Time in Tutorial: [1-9]", report);
+            foreach (string count in new[] { "Interactions", "Ingredients Collected", "Desserts Made", "Times Bag Opened", "Number of Desserts Used", "Requests Completed" })
+            {
+                Assert.Contains(count + ": 1" + System.Environment.NewLine, report);
+            }
+            foreach (string time in new[] { "GameTime", "Time in Tutorial", "Shop Time" })
+            {
+                Assert.True(double.Parse(Regex.Match(report, time + ": (.*)").Groups[1].Value) > 0.1, time);
+            }
             Assert.Equal(0, A.ingredients[0].getNumInBag());
             Assert.False(A.ingredients[0].isDiscovered);
-            Assert.Equal(0, A.requestList.GetTakenLength());
-            Assert.Equal(A.requests[0], A.requestList.GetFree(0));
+            Assert.Equal(0, A.requestList.GetTakenLength() + A.requestList.GetFinishedRequestsList().Count);
+            Assert.Equal(new[] { A.requests[0] }, A.requestList.GetAllRequestsList());
             Assert.NotSame(oldManager, GameObject.Find("GameManager"));
             Assert.True(Shown("Introduction") && Shown("TutorialStep1"));
 
