@@ -23,7 +23,7 @@ public static class GameScene
         TutorialSequenceManager tutorial = Add<TutorialSequenceManager>(gm);
         RequestListScript requestList = Add<RequestListScript>(gm);
         RecepiesScript recipes = Add<RecepiesScript>(gm);
-        AutoHideUI autoHide = Add<AutoHideUI>(gm, new { fadeInTime = 1f });
+        Add<AutoHideUI>(gm, new { fadeInTime = 1f });
         SoundSettings soundSettings = Add<SoundSettings>(gm);
         ShopManager shopManager = Add<ShopManager>(gm);
         BagScript bag = Add<BagScript>(gm);
@@ -56,7 +56,7 @@ public static class GameScene
         Add<GameEventListener>(player, new { gameEvent = a.gift, response = Response(() => interaction.GetIngredient(a.ingredients[5])) });
         GameObject camera = Obj("Main Camera", y: 5, z: -8);
         FreeCam cam = Add<FreeCam>(camera);
-        Animator cameraAnimator = Add<Animator>(camera);
+        Animator cameraAnimator = Add<Animator>(camera); // zooms in on a petted creature
         Add<GameEventListener>(camera, new { gameEvent = a.creaturePet, response = Response(() => cameraAnimator.SetBool("petZoom", true)) });
 
         GameObject tutorialArea = Obj("TutorialArea");

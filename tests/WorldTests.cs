@@ -115,7 +115,10 @@ public class WorldTests : Play
         Wait(1.1f);
         Near(new Vector3(-60, 0, 0), Player.transform.position);
         Assert.True(Obj("FadeImage").GetComponent<Image>().color.a > 0.9f);
+        GoTo("FlyingFish");
+        Press(KeyCode.E); // no second ride while one runs
         Wait(2.6f);
+        Assert.True(Player.transform.position.x > -40);
         Assert.False(Shown("FadePanel"));
         Assert.True(Player.GetComponent<ThirdPersonUserControl>().enabled);
     }

@@ -13,9 +13,8 @@ namespace UnityEngine.Audio
             this.name = name;
         }
 
-        // The snapshot the mixer is on, and how long the move to it takes
+        // The snapshot the mixer was last sent to
         public AudioMixerSnapshot currentSnapshot { get; internal set; }
-        public float transitionTime { get; internal set; }
 
         public bool SetFloat(string name, float value)
         {
@@ -42,7 +41,6 @@ namespace UnityEngine.Audio
         public void TransitionTo(float timeToReach)
         {
             audioMixer.currentSnapshot = this;
-            audioMixer.transitionTime = timeToReach;
         }
     }
 }

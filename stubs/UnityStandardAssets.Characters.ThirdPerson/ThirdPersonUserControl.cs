@@ -1,5 +1,5 @@
-// Stand-in for the Standard Assets' third-person controller and the FreeCam camera asset, so that the
-// game's scripts run here. The scripts only turn them on and off.
+// Stand-in for the Standard Assets' third-person controller, so that the game's scripts run here. The
+// scripts only turn it on and off.
 using UnityEngine;
 
 namespace UnityStandardAssets.Characters.ThirdPerson
@@ -17,8 +17,4 @@ namespace UnityStandardAssets.Characters.ThirdPerson
             transform.position += move * (speed * Time.deltaTime);
         }
     }
-}
-
-public class FreeCam : MonoBehaviour
-{
 }
