@@ -27,7 +27,7 @@ public static class Program
         }
     }
 
-    public static void Run(string[] words)
+    private static void Run(string[] words)
     {
         string arg = words.Length > 1 ? words[1] : "";
         string numberText = words[0] == "wait" ? arg : words.Length > 2 ? words[2] : "";
