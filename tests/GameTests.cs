@@ -2,23 +2,17 @@ using System.IO;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.UI;
-using UnityStandardAssets.Characters.ThirdPerson;
 using UnityStandIn;
 using Xunit;
 
 public class GameTests : Play
 {
-    private static bool InControl
-    {
-        get { return Player.GetComponent<ThirdPersonUserControl>().enabled && Obj("Main Camera").GetComponent<FreeCam>().enabled; }
-    }
-
     [Fact]
     public void IntroductionShowsAtStartAndTheInteractKeyClosesIt()
     {
         Game.New(1);
         Assert.True(Shown("Introduction"));
-        Assert.False(Player.GetComponent<ThirdPersonUserControl>().enabled || Obj("Main Camera").GetComponent<FreeCam>().enabled);
+        Assert.True(OutOfControl);
         Assert.Equal("Original", Snapshot);
 
         Press(KeyCode.E);
@@ -33,7 +27,7 @@ public class GameTests : Play
         InGame();
         Press(KeyCode.Escape);
         Assert.True(Shown("QuitMenu"));
-        Assert.False(Player.GetComponent<ThirdPersonUserControl>().enabled || Obj("Main Camera").GetComponent<FreeCam>().enabled);
+        Assert.True(OutOfControl);
         Assert.Equal("Paused", Snapshot);
         Press(KeyCode.Escape);
         Assert.False(Shown("QuitMenu"));

@@ -4,6 +4,7 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityStandIn;
+using UnityStandardAssets.Characters.ThirdPerson;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -78,6 +79,17 @@ public abstract class Play : IDisposable
     protected static GameObject Player
     {
         get { return GameObject.FindGameObjectWithTag("Player"); }
+    }
+
+    // The player's controller and the camera: both on, or both off
+    protected static bool InControl
+    {
+        get { return Player.GetComponent<ThirdPersonUserControl>().enabled && Obj("Main Camera").GetComponent<FreeCam>().enabled; }
+    }
+
+    protected static bool OutOfControl
+    {
+        get { return !Player.GetComponent<ThirdPersonUserControl>().enabled && !Obj("Main Camera").GetComponent<FreeCam>().enabled; }
     }
 
     // Puts the player beside a thing, as walking there would

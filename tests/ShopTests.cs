@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using UnityStandardAssets.Characters.ThirdPerson;
 using Xunit;
 
 public class ShopTests : Play
@@ -25,7 +24,7 @@ public class ShopTests : Play
         Press(KeyCode.E);
         Assert.True(Shown("ShopUI"));
         Assert.False(Shown("GameUI") || Shown("OpenShopPrompt"));
-        Assert.False(Player.GetComponent<ThirdPersonUserControl>().enabled || Obj("Main Camera").GetComponent<FreeCam>().enabled);
+        Assert.True(OutOfControl);
         Assert.Equal("Shop", Snapshot);
 
         string[] tabs = { "Recipes", "Requests", "ShopJournal", "ShopInventory" };
@@ -47,7 +46,7 @@ public class ShopTests : Play
         Press(KeyCode.E);
         Assert.False(Shown("ShopUI"));
         Assert.True(Shown("GameUI"));
-        Assert.True(Player.GetComponent<ThirdPersonUserControl>().enabled && Obj("Main Camera").GetComponent<FreeCam>().enabled);
+        Assert.True(InControl);
         Assert.Equal("Area1", Snapshot);
         Assert.Equal(4, A.ingredients[1].getNumInBag());
 
