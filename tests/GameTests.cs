@@ -232,7 +232,9 @@ public class GameTests : Play
         Press(KeyCode.Tab);
         Assert.False(Shown("TutorialUI") || tutorial.enabled);
         Press(KeyCode.Tab);
-        Assert.True(Shown("TutorialUI") && tutorial.enabled);
+        Assert.True(Shown("TutorialUI") && tutorial.enabled && Shown("TutorialStep1"));
+        Press(KeyCode.Return);
+        Assert.True(Shown("TutorialStep2") && !Shown("TutorialStep1"));
         Press(KeyCode.F7);
         Assert.False(Shown("TutorialUI") || Shown("Blocker1") || tutorial.enabled);
         Press(KeyCode.Tab);

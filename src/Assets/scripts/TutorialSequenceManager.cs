@@ -145,6 +145,10 @@ public class TutorialSequenceManager : MonoBehaviour
     public void ShowTutorialUI()
     {
         tutorialUI.SetActive(true);
+        if (shownStep != null) //the step that was showing comes back with it
+        {
+            shownStep.SetActive(true);
+        }
     }
 
     public void RemoveBlockers()
