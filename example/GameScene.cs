@@ -372,7 +372,7 @@ public static class GameScene
         Set(journal, new
         {
             journal = panel, il = a.ingredientsList, rl = a.requestList, cl = a.candiesList, nButtons = notes,
-            noteIcons = notes.Select((n, i) => Img(prefix + "Note" + (i + 1) + "Icon", panel)).ToArray(),
+            noteIcons = notes.Select((n, i) => Img(prefix + "Note" + (i + 1) + "Icon", n.gameObject)).ToArray(),
             noteText = Txt(prefix + "NoteText", panel), noteTitle = Txt(prefix + "NoteTitle", panel), thing = Img(prefix + "NotePicture", panel),
             flav = Texts(prefix + "NoteFlavor", panel, 3), textThatSaysFlavor = Txt(prefix + "FlavorLabel", panel, "Flavors:"), background,
             journalBG = new Sprite("JournalBG"), tab1 = new Sprite("JournalTab1"), tab2 = new Sprite("JournalTab2"), tab3 = new Sprite("JournalTab3"),

@@ -34,12 +34,13 @@ namespace UnityEngine.UI
         private float current;
         public UnityEvent<float> onValueChanged { get; } = new UnityEvent<float>();
 
-        // A new value calls the listeners, as in Unity
+        // A new value, kept within 0..1 (Unity's default range), calls the listeners, as in Unity
         public float value
         {
             get { return current; }
             set
             {
+                value = System.Math.Clamp(value, 0f, 1f);
                 if (current != value)
                 {
                     current = value;
