@@ -43,7 +43,7 @@ public static class GameScene
         {
             f.SetValue(sfx, new AudioClip(f.Name));
         }
-        AudioSource bgm = Add<AudioSource>(Obj("BGM"), new { clip = new AudioClip("WonderlandTheme", 120) });
+        AudioSource bgm = Add<AudioSource>(Obj("BGM"), new { clip = new AudioClip("WonderlandTheme", 120), loop = true });
 
         // The player, the camera and the world
         GameObject player = Obj("Player", tag: "Player");
@@ -246,7 +246,7 @@ public static class GameScene
         Set(tutorial, new { tutorials = new[] { world, workshop }, tutorialUI, warningMessage = warning, blockers, nextStepKey = KeyCode.Return });
 
         GameObject fadePanel = Obj("FadePanel", active: false);
-        Img("FadeImage", fadePanel);
+        Img("FadeImage", fadePanel, new Sprite("FadeSprite"));
 
         // Creatures: a pettable little one with its home, one fed to grow, a ridable flying fish and a bird
         GameObject bunny = Obj("Bunny", x: 25, tag: "Creature");

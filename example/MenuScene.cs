@@ -9,7 +9,7 @@ public static class MenuScene
     public static void Build(GameAssets a)
     {
         Add<EventSystem>(Obj("EventSystem"));
-        AudioSource bgm = Add<AudioSource>(Obj("MenuMusic"), new { clip = new AudioClip("MenuTheme", 60) });
+        AudioSource bgm = Add<AudioSource>(Obj("MenuMusic"), new { clip = new AudioClip("MenuTheme", 60), loop = true });
         GameObject sfx = Obj("SFX");
         AudioSource sfxPlayer = Add<AudioSource>(sfx);
         MenuSceneSFX menuSFX = Add<MenuSceneSFX>(sfx, new { clickSFX = new AudioClip("Click"), quietClickSFX = new AudioClip("QuietClick"), startSFX = new AudioClip("Start"), quitSFX = new AudioClip("Quit"), soundTextSFX = new AudioClip("SoundTest") });

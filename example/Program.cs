@@ -1,5 +1,6 @@
 using System;
 using System.Globalization;
+using System.Linq;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
@@ -91,20 +92,33 @@ public static class Program
         }
     }
 
-    // What is on screen: texts, images, buttons, sliders and toggles of the active objects, and the player
+    // What is on screen and heard: texts, images, buttons, sliders, toggles and playing sounds of the active
+    // objects, the music's snapshot, and where the player and the creatures are
     private static void Look()
     {
         Console.WriteLine("Scene " + Host.SceneIndex);
+        if (Host.SceneIndex == 1 && Game.Assets.mixer.currentSnapshot != null)
+        {
+            Console.WriteLine("  Music snapshot: " + Game.Assets.mixer.currentSnapshot.name);
+        }
         GameObject player = GameObject.FindGameObjectWithTag("Player");
         if (player != null)
         {
             Console.WriteLine("  Player at " + player.transform.position + ", scale " + player.transform.localScale);
+        }
+        foreach (GameObject creature in GameObject.FindGameObjectsWithTag("Creature"))
+        {
+            Console.WriteLine("  " + creature.name + " at " + creature.transform.position + ", scale " + creature.transform.localScale);
         }
         foreach (GameObject g in Host.Objects)
         {
             if (!g.activeInHierarchy)
             {
                 continue;
+            }
+            foreach (AudioSource source in g.GetComponents<AudioSource>().Where(s => s.enabled && s.isPlaying))
+            {
+                Console.WriteLine("  " + g.name + " plays " + source.clip.name + ", volume " + source.volume.ToString(CultureInfo.InvariantCulture));
             }
             string text = g.GetComponent<Text>()?.text ?? g.GetComponent<TextMeshProUGUI>()?.visibleText;
             if (!string.IsNullOrEmpty(text))

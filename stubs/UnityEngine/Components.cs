@@ -101,20 +101,31 @@ namespace UnityEngine
 
     public class AudioSource : Behaviour
     {
-        private float playedAt = float.NegativeInfinity;
+        private float? playedAt; // null until it plays
         public AudioClip clip { get; set; }
         public float volume { get; set; } = 1;
         public float pitch { get; set; } = 1;
+        public bool playOnAwake { get; set; } = true;
+        public bool loop { get; set; }
+
+        // As in Unity, a source with a clip plays when its object wakes
+        private void Awake()
+        {
+            if (playOnAwake && clip != null)
+            {
+                Play();
+            }
+        }
 
         public void Play()
         {
             playedAt = Time.time;
         }
 
-        // Plays until its clip has run its length at that pitch
+        // Plays until its clip has run its length at that pitch, or on and on when it loops
         public bool isPlaying
         {
-            get { return clip != null && Time.time < playedAt + clip.length / pitch; }
+            get { return clip != null && playedAt != null && (loop || Time.time < playedAt + clip.length / pitch); }
         }
     }
 
