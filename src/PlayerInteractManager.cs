@@ -54,6 +54,7 @@ public class PlayerInteractionManager : MonoBehaviour
         gameManagerScript = GameObject.Find("GameManager").GetComponent<GameManager>();         //sets the game manager script
         characterController = this.GetComponent<ThirdPersonUserControl>();                  //sets the character controller script
         characterAnimator = this.GetComponent<Animator>();
+        currentlyInEvent = false;                           //an event of the last scene ended with it
 
         metric = GameObject.Find("GameManager").GetComponent<MetricsManager>();
 
@@ -211,6 +212,7 @@ public class PlayerInteractionManager : MonoBehaviour
             Debug.Log("Objects in range size: " + objectsInRange.Count);  
             objectsInRange[0].SetActive(false); 
             objectsInRange.RemoveAt(0);
+            updatePromp();
         }
                                                               
         yield return new WaitForSeconds(time/2);           

@@ -20,7 +20,7 @@ public class RequestManager : MonoBehaviour
     {
         if (requestsList.insertToTaken(Index))
         {
-            sfxManagerScript.PlaySoundEffect("addIngredient");
+            sfxManagerScript.PlaySoundEffect("takeRequest");
         }
     }
 

@@ -49,6 +49,16 @@ public class WorldTests : Play
         Assert.Equal("'E' to Climb", Prompt);
         Press(KeyCode.E);
         Near(new Vector3(-6, 3, -3), Player.transform.position);
+
+        // a ledge beside an ingredient is next once the ingredient is picked up
+        Obj("Ledge").transform.position = new Vector3(5.6f, 0, 0);
+        GoTo("Sugar Berry", 0.5f);
+        Assert.Equal("'E' to Pick Up", Prompt);
+        Press(KeyCode.E);
+        Wait(0.3f);
+        Assert.Equal("'E' to Climb", Prompt);
+        Press(KeyCode.E);
+        Near(new Vector3(-7.1f, 3, -3), Player.transform.position);
     }
 
     [Fact]
@@ -121,6 +131,17 @@ public class WorldTests : Play
         Assert.True(Player.transform.position.x > -40);
         Assert.False(Shown("FadePanel"));
         Assert.True(Player.GetComponent<ThirdPersonUserControl>().enabled);
+
+        // quitting to the menu in the middle of a ride, the next game still picks up
+        GoTo("FlyingFish");
+        Press(KeyCode.E);
+        Press(KeyCode.Escape);
+        Click("QuitToMenuButton");
+        Click("StartButton");
+        Press(KeyCode.E);
+        GoTo("Sugar Berry");
+        Press(KeyCode.E);
+        Assert.Equal(1, A.ingredients[0].getNumInBag());
     }
 
     [Fact]

@@ -94,7 +94,7 @@ public class AutoHideUI : MonoBehaviour
         Debug.Log("Showing UI!");
 
         //Sets !!ALL!! text in the UI to visible over a set amount of seconds
-        for (float t = .01f; t < fadeInTime; t += Time.deltaTime)
+        for (float t = .01f; t - Time.deltaTime < fadeInTime; t += Time.deltaTime) //one pass past the end, at the full colors
         {
             for (int i = 0; i < uiTexts.Length; i++)
             {

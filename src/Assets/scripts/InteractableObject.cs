@@ -82,14 +82,14 @@ public abstract class InteractableObject : MonoBehaviour
             if (iEvent[i] != null)
             {
 
-                if (eventOneUse != null && eventOneUse[i] == true) // Do this event and then delete this reference to this event. Used for stuff that isn't random, sequencial
+                if (eventOneUse != null && i < eventOneUse.Length && eventOneUse[i] == true) // Do this event and then delete this reference to this event. Used for stuff that isn't random, sequencial
                 {
                     iEvent[i].Raise();
                     iEvent[i] = null; // Can interact with this thing once
                 }
                 else
                 {
-                    if (eventOneUse == null || eventOneUse[i] == false)
+                    if (eventOneUse == null || i >= eventOneUse.Length || eventOneUse[i] == false)
                     {
                         if (iEvent[i].name == "OnCreaturePet(Camera)")
                         {
@@ -98,7 +98,7 @@ public abstract class InteractableObject : MonoBehaviour
                         }
                     }
 
-                    if (eventOneUse == null || eventOneUse[i] == false) // This will do the "events" at random
+                    if (eventOneUse == null || i >= eventOneUse.Length || eventOneUse[i] == false) // This will do the "events" at random
                     {
                         if (Random.Range(0, 100) < giveChance)
                         {

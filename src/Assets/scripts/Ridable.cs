@@ -79,7 +79,6 @@ public class Ridable : InteractableObject
 
         // Do the while loop again to lessen the alphas of the Images
         // down to a value of 0
-        playerInteractionManager.SetCurrentlyInEvent(false);
         characterController.enabled = true;
         sfxManager.PlaySoundEffect("flyingFishDismount");
         t = 0.01f;
@@ -99,5 +98,6 @@ public class Ridable : InteractableObject
 
         // Inactivate the FadeBackBlackPanel
         fadeToBlack.SetActive(false);
+        playerInteractionManager.SetCurrentlyInEvent(false);
     }
 }
