@@ -3,8 +3,8 @@ using UnityEngine;
 
 public class MetricsManager : MonoBehaviour
 {
-    private int m_metric1;
-    private double m_metric2;
+    private int interactions;
+    private double gameTime;
     private double timeSpendInTutorial;
     private int ingredientsCollected;
     private int dessertsMade;
@@ -15,14 +15,14 @@ public class MetricsManager : MonoBehaviour
     private int dessertsUsed;
 
 
-    public void AddToMetric1(int valueToAdd)
+    public void AddToInteractions(int valueToAdd)
     {
-        m_metric1 += valueToAdd;
+        interactions += valueToAdd;
     }
 
-    public void AddToMetric2(double valueToAdd)
+    public void AddToGameTime(double valueToAdd)
     {
-        m_metric2 += valueToAdd;
+        gameTime += valueToAdd;
     }
 
     public void AddToTimeInTutorial(double valueToAdd)
@@ -69,8 +69,8 @@ public class MetricsManager : MonoBehaviour
     // converts all metrics into a readable text report
     string ConvertMetricsToStringRepresentation()
     {
-        string output = "Here are my metrics:\n" + "Interactions: " + m_metric1.ToString() + "\n" +
-            "GameTime: " + m_metric2.ToString() + "\n" +
+        string output = "Here are my metrics:\n" + "Interactions: " + interactions.ToString() + "\n" +
+            "GameTime: " + gameTime.ToString() + "\n" +
             "Time in Tutorial: " + timeSpendInTutorial.ToString() + "\n" +
             "Ingredients Collected: " + ingredientsCollected.ToString() + "\n" +
             "Desserts Made: " + dessertsMade.ToString() + "\n" +

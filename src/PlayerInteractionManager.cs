@@ -112,7 +112,7 @@ public class PlayerInteractionManager : MonoBehaviour
                         break;
                     }
                 }
-                metric.AddToMetric1(1);
+                metric.AddToInteractions(1);
             }
         }
     }

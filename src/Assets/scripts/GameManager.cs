@@ -107,7 +107,7 @@ public class GameManager : MonoBehaviour
 
     void Update()
     {
-        metric.AddToMetric2(Time.deltaTime);
+        metric.AddToGameTime(Time.deltaTime);
 
         if (introductionGO.activeSelf && Input.GetKeyDown(interactKey))
         {
