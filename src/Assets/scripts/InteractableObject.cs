@@ -25,7 +25,7 @@ public abstract class InteractableObject : MonoBehaviour
     public void ActivateNextInteract() {
         pm.RemoveFromInteractable(gameObject);
         Destroy(this);
-        (next as InteractableObject).enabled = true;
+        next.enabled = true;
     }
 
     protected virtual void Start()
