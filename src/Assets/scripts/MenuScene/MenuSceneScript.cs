@@ -88,15 +88,13 @@ public class MenuSceneScript : MonoBehaviour
 
     public void ChangeBGMVolume()
     {
-        float bgmSliderVal = bgmSlider.value;
-        gameSettingsScript.bgmVolume = bgmSliderVal;
+        gameSettingsScript.bgmVolume = bgmSlider.value;
         bgm.volume = gameSettingsScript.bgmVolume;
     }
 
     public void ChangeSFXVolume()
     {
-        float sfxSliderVal = sfxSlider.value;
-        gameSettingsScript.sfxVolume = sfxSliderVal;
+        gameSettingsScript.sfxVolume = sfxSlider.value;
         sfx.volume = gameSettingsScript.sfxVolume;
         sfx.Play();
     }

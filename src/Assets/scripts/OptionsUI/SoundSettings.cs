@@ -47,16 +47,14 @@ public class SoundSettings : MonoBehaviour
 
     public void ChangeBGMVolume()
     {
-        float bgmSliderVal = bgmSlider.value;
-        gameSettingsScript.bgmVolume = bgmSliderVal;
+        gameSettingsScript.bgmVolume = bgmSlider.value;
         bgmPlayer.volume = gameSettingsScript.bgmVolume;
         bgmMixer.SetFloat("Master", gameSettingsScript.bgmVolume * 80 - 80);
     }
 
     public void ChangeSFXVolume()
     {
-        float sfxSliderVal = sfxSlider.value;
-        gameSettingsScript.sfxVolume = sfxSliderVal;
+        gameSettingsScript.sfxVolume = sfxSlider.value;
         float newSfx = gameSettingsScript.sfxVolume * sfxAmp;
         sfxPlayer.volume = newSfx;
         treePlayer.volume = newSfx;
